@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace OzonInternalLabelPrinter
+{
+    internal static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            // This must run before any window is created, or it throws.
+            Application.SetCompatibleTextRenderingDefault(false);
+            // Run your main form directly
+            Application.Run(new Form1());
+        }
+    }
+}
