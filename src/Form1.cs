@@ -42,7 +42,7 @@ namespace OzonInternalLabelPrinter
         private PrintDocument _printDocForSetup;
 
         // Энтропия для защиты API ключа через DPAPI
-        private static readonly byte[] s_entropy = System.Text.Encoding.UTF8.GetBytes("<DPAPI_ENTROPY_PLACEHOLDER>");
+        private static readonly byte[] s_entropy = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
 
         /// <summary>
         /// Инициализирует новый экземпляр класса Form1.
@@ -68,7 +68,7 @@ namespace OzonInternalLabelPrinter
         /// </summary>
         private void InitializeHttpClient()
         {
-            _httpClient = new HttpClient { BaseAddress = new Uri("https://api-seller.ozon.ru/") };
+            _httpClient = new HttpClient { BaseAddress = new Uri(SKLADm.Properties.Settings.Default.OzonApiBaseUrl) };
             _httpClient.DefaultRequestHeaders.Accept.Clear();
             _httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
         }
