@@ -1,5 +1,6 @@
 // Stand-in for the MaterialSkin library: each control is its plain Windows Forms counterpart
-// plus the members that the program sets; those only hold their values.
+// plus the members that the program sets; those only hold their values, except that a text box
+// draws its Hint while it is empty.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -72,6 +73,12 @@ namespace MaterialSkin.Controls
         public Image TrailingIcon { get; set; }
         public MouseState MouseState { get; set; }
         public string PrefixSuffixText { get; set; }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            HintPainter.AfterMessage(this, Hint, m);
+        }
     }
 
     public class MaterialTextBox : TextBox
@@ -87,6 +94,27 @@ namespace MaterialSkin.Controls
         {
             get => PasswordChar != '\0';
             set => PasswordChar = value ? '*' : '\0';
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            HintPainter.AfterMessage(this, Hint, m);
+        }
+    }
+
+    // After a text box has painted itself (WM_PAINT), draws its hint in grey while it is empty.
+    internal static class HintPainter
+    {
+        private const int WM_PAINT = 0x000F;
+
+        internal static void AfterMessage(TextBox box, string hint, Message m)
+        {
+            if (m.Msg != WM_PAINT || box.Text.Length > 0 || string.IsNullOrEmpty(hint))
+                return;
+            using (Graphics g = box.CreateGraphics())
+                TextRenderer.DrawText(g, hint, box.Font, box.ClientRectangle, SystemColors.GrayText,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
         }
     }
 
