@@ -278,7 +278,7 @@ namespace OzonInternalLabelPrinter
             }
             // Keeps only Latin and Cyrillic letters, digits, underscore and hyphen. Example: "AB
             // 12/3" becomes "AB123".
-            string offerId = System.Text.RegularExpressions.Regex.Replace(rawOfferId, @"[^a-zA-Zа-яА-Я0-9_-]", "");
+            string offerId = System.Text.RegularExpressions.Regex.Replace(rawOfferId, @"[^a-zA-Zа-яА-ЯёЁ0-9_-]", "");
             if (string.IsNullOrEmpty(offerId))
             {
                 MessageBox.Show("Артикул некорректен.", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);

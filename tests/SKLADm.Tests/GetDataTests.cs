@@ -22,16 +22,18 @@ namespace SKLADm.Tests
             return form;
         }
 
-        [Fact]
-        public void AnArticleTypedWithSpacesAndSlashesIsCleanedAndItsProductShown()
+        [Theory]
+        [InlineData(" AB 12/3", "AB123", "Кружка керамическая 350 мл", "4601234567893")]
+        [InlineData("ЁЛКА-150", "ЁЛКА-150", "Ёлка искусственная 150 см", "OZN150150150")]
+        public void AnArticleTypedWithSpacesAndSlashesIsCleanedAndItsProductShown(string typed, string article, string name, string barcode)
         {
             using (var dialogs = new Dialogs(DialogResult.OK))
-            using (Form1 form = LoadProduct("test-api-key-100200", " AB 12/3"))
+            using (Form1 form = LoadProduct("test-api-key-100200", typed))
             {
-                Assert.Equal("AB123", Ui.Text(form, "txtOfferId"));
-                Assert.Equal("Название: Кружка керамическая 350 мл", Ui.Text(form, "lblProductName"));
-                Assert.Equal("Артикул: AB123", Ui.Text(form, "lblProductSku"));
-                Assert.Equal("Штрихкод: 4601234567893", Ui.Text(form, "lblProductBarcode"));
+                Assert.Equal(article, Ui.Text(form, "txtOfferId"));
+                Assert.Equal("Название: " + name, Ui.Text(form, "lblProductName"));
+                Assert.Equal("Артикул: " + article, Ui.Text(form, "lblProductSku"));
+                Assert.Equal("Штрихкод: " + barcode, Ui.Text(form, "lblProductBarcode"));
                 Assert.True(Ui.Enabled(form, "btnPrintLabel"));
                 Assert.Empty(dialogs.Shown);
             }
