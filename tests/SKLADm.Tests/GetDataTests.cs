@@ -5,7 +5,7 @@ using Xunit;
 
 namespace SKLADm.Tests
 {
-    /// <summary>Job 3: "Получить данные" against the seller API stand-in.</summary>
+    /// <summary>"Получить данные" against the seller API stand-in.</summary>
     public class GetDataTests
     {
         public GetDataTests() => SellerApi.PointTheProgramAtIt();

@@ -9,7 +9,7 @@ using ZXing;
 
 namespace SKLADm.Tests
 {
-    /// <summary>Jobs 4 and 5: printer setup and the label that pd_PrintPage draws.</summary>
+    /// <summary>Printer setup and the label that pd_PrintPage draws.</summary>
     public class PrintTests
     {
         public PrintTests() => SellerApi.PointTheProgramAtIt();
