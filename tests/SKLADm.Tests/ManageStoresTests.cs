@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SKLADm.Tests
 {
-    /// <summary>the store dialog adds and deletes stores and saves the list at once.</summary>
+    /// <summary>The store dialog adds and deletes stores and saves the list at once.</summary>
     public class ManageStoresTests
     {
         private static List<OzonStore> Saved() => JsonConvert.DeserializeObject<List<OzonStore>>(Settings.Default.SavedStoresJson);

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SKLADm.Tests
 {
-    /// <summary>the main window lists the saved stores at start.</summary>
+    /// <summary>The main window lists the saved stores at start.</summary>
     public class StartTests
     {
         [Fact]
